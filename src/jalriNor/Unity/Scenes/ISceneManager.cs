@@ -1,0 +1,6 @@
+namespace jalriNor.Unity.Scenes
+{
+	public interface ISceneManager
+	{
+	}
+}
