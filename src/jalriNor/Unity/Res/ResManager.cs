@@ -199,6 +199,16 @@ namespace jalriNor.Unity.Res
 
 			public override void Load<T>(Action<T> onLoaded)
 			{
+				AssetBundle bundle = AssetBundle.CreateFromFile(Application.persistentDataPath + "/" + assetBundleName);
+				if (bundle != null)
+				{
+					UnityEngine.Object obj = bundle.Load(objName);
+					bundle.Unload(false);
+					if (obj != null)
+					{
+						onLoaded((T)obj);
+					}
+				}
 			}
 
         }
