@@ -9,6 +9,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
+        internal static List<Object> loaded = new List<Object>();
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static List<AsyncOperation> loads = new List<AsyncOperation>();
@@ -27,6 +28,7 @@ namespace UnityEngine
             {
                 Object.Destroy(go);
             }
+            loaded.Clear();
             coroutines.Clear();
             loads.Clear();
             resources.Clear();

@@ -12,6 +12,11 @@ namespace UnityEngine
         public string name;
         internal bool destroyed;
 
+        public Object()
+        {
+            Engine.loaded.Add(this);
+        }
+
         // As in Unity, a destroyed object compares equal to null.
         public static bool operator ==(Object x, Object y)
         {
@@ -42,6 +47,7 @@ namespace UnityEngine
             {
                 Object copy = (Object)original.MemberwiseClone();
                 copy.name = original.name + "(Clone)";
+                Engine.loaded.Add(copy);
                 return copy;
             }
             List<Component> made = new List<Component>();
@@ -74,6 +80,7 @@ namespace UnityEngine
                 Component c = (Component)component.MemberwiseClone();
                 c.gameObject = copy;
                 c.awoken = false;
+                Engine.loaded.Add(c);
                 copy.components.Add(c);
                 made.Add(c);
             }
@@ -106,6 +113,15 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
             }
             obj.destroyed = true;
+            Engine.loaded.Remove(obj);
+        }
+
+        /// <summary>
+        /// The objects of the type that are loaded: in the scene, in Resources or made by the code.
+        /// </summary>
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            return Engine.loaded.FindAll(delegate(Object obj) { return type.IsInstanceOfType(obj); }).ToArray();
         }
 
         public static void DontDestroyOnLoad(Object target)
