@@ -158,6 +158,7 @@ public class DeviceResourceSceneTests
         for (int i = 0; i < 8; i++)
         {
             Engine.Frame(0.25f);
+            Assert.Equal(!calls.Contains("finish"), manager.IsLoading());
         }
         Assert.Equal(new string[] { "Loading", "Game" }, built.ToArray());
         Assert.Equal(new string[] { "start Loading", "progress", "finish" }, calls.ToArray());

@@ -105,6 +105,8 @@ namespace jalriNor.Unity.Scenes
 				yield return 0;
 			}
 
+			isLoading = false;
+
             try
             {
                 if (onFinish != null)
@@ -116,8 +118,6 @@ namespace jalriNor.Unity.Scenes
             {
                 jalriNor.Devs.Logger.E(e);
             }
-
-			isLoading = false;
         }
     }
 }
