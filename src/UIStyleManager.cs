@@ -51,7 +51,11 @@ public class UIStyleManager : MonoBehaviour {
 
 	public Color GetColor(string key)
 	{
-		return GetUIKV(key,uiColors).color;
+		var kv = GetUIKV(key,uiColors);
+		// A missing entry gives white, which leaves a tinted widget as it is.
+		if(kv == null)
+			return Color.white;
+		return kv.color;
 	}
 
 	public string GetSpriteName(string key)

@@ -39,6 +39,7 @@ public class UiAndHelperTests
         Assert.Equal("Panel_Main", manager.GetGoName("panel"));
         Assert.Equal("btn_none", manager.GetSpriteName("btn_none"));
         Assert.Equal("Panel_None", manager.GetGoName("Panel_None"));
+        Assert.Equal(Color.white, manager.GetColor("none"));
     }
 
     [Fact]
