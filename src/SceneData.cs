@@ -14,6 +14,7 @@ using UnityEngine;
         public const string TYPE_VECTOR3 = "Vector3";
         public const string TYPE_ENUM = "Enum";
 
+        [Serializable]
         public abstract class AbsData
         {
             public string gameObjectFullPath;
