@@ -8,7 +8,7 @@ using jalriNor.Unity;
 using jalriNor.Unity.Res;
 using jalriNor.Unity.Scenes;
 
-// Jobs 19-23: the device level, ScriptActivator, ShaderWarmUp, ResManager and SceneManager.
+// The device level, ScriptActivator, ShaderWarmUp, ResManager and SceneManager.
 public class DeviceResourceSceneTests
 {
     private class Param : ISceneParam

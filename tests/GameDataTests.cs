@@ -4,7 +4,7 @@ using Xunit;
 using jalriNor.Datas.Sqlites.Orm;
 using jalriNor.Excel;
 
-// Jobs 24-29: the game's data rows, read against saved values and GameData's tables.
+// The game's data rows, read against saved values and GameData's tables.
 public class GameDataTests
 {
     private const string Start = "2026-03-01 10:00:00";

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-13: timelines played through TimelineManager, frames of a quarter second.
+// Timelines played through TimelineManager, frames of a quarter second.
 public class TimelineTests
 {
     private GameObject cube;

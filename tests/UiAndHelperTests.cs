@@ -3,7 +3,7 @@ using Xunit;
 using jalriNor.Unity;
 using jalriNor.Unity.Screens;
 
-// Jobs 14-18: UIStyleManager, UnityDictionary, ScreenHelper, SingletonScript and UnityHelper.
+// UIStyleManager, UnityDictionary, ScreenHelper, SingletonScript and UnityHelper.
 public class UiAndHelperTests
 {
     public UiAndHelperTests()
