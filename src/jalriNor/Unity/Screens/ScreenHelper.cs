@@ -7,8 +7,7 @@ namespace jalriNor.Unity.Screens
 	{
 		public static float GetDpi()
 		{
-			float dpi = Screen.dpi == 0? 160 : Screen.dpi;
-			return dpi;
+			return Screen.dpi == 0? 160 : Screen.dpi;
 		}
 
 		public static float GetWidth(float percent)
@@ -45,11 +44,10 @@ namespace jalriNor.Unity.Screens
             int partWidth = sWidth / xCount;
             int partHeight = sHeight / yCount;
 
-            int xileOf = (int)(x / partWidth);
-            int xieleOf = (int)(y / partHeight);
+            int xPart = (int)(x / partWidth);
+            int yPart = (int)(y / partHeight);
 
-            Vector2 c = new Vector2(xileOf, xieleOf);
-            return c;
+            return new Vector2(xPart, yPart);
         }
 	}
 }
