@@ -12,9 +12,9 @@ namespace jalriNor.Unity
 	    {
 	        System.Text.StringBuilder sb = new System.Text.StringBuilder();
 	        sb.Append(v.x.ToString("0.00"));
-	        sb.Append('_');
+	        sb.Append(SPLIT_UNDERLINE);
 	        sb.Append(v.y.ToString("0.00"));
-	        sb.Append('_');
+	        sb.Append(SPLIT_UNDERLINE);
 	        sb.Append(v.z.ToString("0.00"));
 	        return sb.ToString();
 	    }
@@ -38,14 +38,14 @@ namespace jalriNor.Unity
 	    {
 	        System.Text.StringBuilder sb = new System.Text.StringBuilder();
 	        sb.Append(v.x.ToString("0.00"));
-	        sb.Append('_');
+	        sb.Append(SPLIT_UNDERLINE);
 	        sb.Append(v.y.ToString("0.00"));
 	        return sb.ToString();
 	    }
 
 	    public static Vector2 StrToVector2(string str)
 	    {
-	        Vector2 v2 = new Vector3();
+	        Vector2 v2 = new Vector2();
 	        string[] ss = str.Split(SPLIT_UNDERLINE);
 	        v2.x = float.Parse(ss[0]);
 	        v2.y = float.Parse(ss[1]);

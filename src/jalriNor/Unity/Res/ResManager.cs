@@ -12,14 +12,12 @@ namespace jalriNor.Unity.Res
 
         public static UnityEngine.Object Load(string path)
         {
-            UnityEngine.Object contents = Resources.Load(path);
-            return contents;
+            return Resources.Load(path);
         }
 
         public static T Load<T>(string path) where T : UnityEngine.Object
         {
-            T contents = Resources.Load(path) as T;
-            return contents;
+            return Resources.Load(path) as T;
         }
 
         public static void LoadAsync(string path, Action<UnityEngine.Object> onLoaded)
@@ -86,14 +84,12 @@ namespace jalriNor.Unity.Res
 
 		public static UnityEngine.Object Instantiate(string path)
 		{
-			UnityEngine.Object obj2 = GameObject.Instantiate(Load(path));
-			return obj2;
+			return GameObject.Instantiate(Load(path));
 		}
 
         public static T Instantiate<T>(string path) where T : UnityEngine.Object
         {
-            T o = GameObject.Instantiate(Load(path)) as T;
-            return o;
+            return GameObject.Instantiate(Load(path)) as T;
         }
 
 		public static T InstantiateComponent<T>(string path) where T : UnityEngine.Component
